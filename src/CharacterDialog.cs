@@ -20,6 +20,10 @@ public class CharacterDialog : MonoBehaviour
         // Needs an active object named "Dialog_Canvas" with a DialogUIManager when Start runs,
         // because Find ignores inactive objects.
         _UIManager = GameObject.Find("Dialog_Canvas").GetComponent<DialogUIManager>();
+        if (createMeshOnStart)
+        {
+            CreateMesh();
+        }
     }
 
     void CreateMesh()

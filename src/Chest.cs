@@ -23,7 +23,7 @@ public class Chest : MonoBehaviour
       
     }
     /// <summary>
-    /// OPENING and CLOSING make clicks that arrive while the lock is turning do nothing.
+    /// OPENING and CLOSING make clicks that arrive while the lock or the lid is turning do nothing.
     /// </summary>
     private enum State
     {
@@ -52,7 +52,7 @@ public class Chest : MonoBehaviour
     }
     void OpenLid()
     {
-        Lid.DORotate(new Vector3(-100, 0, 0), duration_Lock, RotateMode.LocalAxisAdd).OnComplete(EndOpen);
+        Lid.DORotate(new Vector3(-100, 0, 0), duration_Lid, RotateMode.LocalAxisAdd).OnComplete(EndOpen);
     }
     void EndOpen()
     {
@@ -70,7 +70,8 @@ public class Chest : MonoBehaviour
     /// </summary>
     void CloseLid()
     {
-        Lid.DORotate(new Vector3(100, 0, 0), duration_Lock, RotateMode.LocalAxisAdd).OnComplete(CloseLock);
+        myState = State.CLOSING;
+        Lid.DORotate(new Vector3(100, 0, 0), duration_Lid, RotateMode.LocalAxisAdd).OnComplete(CloseLock);
     }
     void EndClose()
     {

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IngameMenuContainer : MonoBehaviour
+{
+    public void Open()
+    {
+        gameObject.SetActive(true);
+    }
+}
