@@ -239,7 +239,7 @@ public class WorldTests : SceneTest
         Assert.Equal("Close Chest", chest.description);
         Near(new Vector3(0, 0.98f, -0.17f), lid.forward);
         Near(new Vector3(0, 0.42f, 0.91f), chestLock.forward);
-        Do("press Mouse0", "wait 1", "press Mouse0", "wait 1");
+        Do("press Mouse0", "wait 0.5", "press Mouse0", "wait 2");
         Assert.Equal("Open Chest", chest.description);
         Near(Vector3.forward, lid.forward);
         Near(Vector3.forward, chestLock.forward);
@@ -252,8 +252,9 @@ public class WorldTests : SceneTest
         Assert.False(outline.enabled);
         Do("point Chest");
         Assert.True(outline.enabled);
-        Do("point");
+        Do("point", "press Mouse0", "wait 2");
         Assert.False(outline.enabled);
+        Assert.Equal("Open Chest", Get<Interactable>("Chest").description);
         Mesh mesh = Get<MeshFilter>("Character").mesh;
         Assert.Equal(4, mesh.vertices.Length);
         Assert.Equal(new[] { 0, 1, 2, 2, 3, 0 }, mesh.triangles);
