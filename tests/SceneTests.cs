@@ -37,6 +37,7 @@ public class MenuTests : SceneTest
     public void StartGameFliesThroughAndPlayBringsTheCameraToThePlayer()
     {
         Transform camera = Camera.main.transform;
+        Assert.Equal(InputMode.UI, InputManager.instance.Mode);
         Do("click StartGame", "wait 0.5");
         Assert.False(Shown("MenuUI"));
         Assert.InRange(camera.eulerAngles.x, 5, 15);
@@ -276,6 +277,7 @@ public class WorldTests : SceneTest
         InventoryLogic.instance.AddItem(first.myItem);
         Do("point Tile0", "press Mouse0");
         Assert.Equal("selected_highlighted", first.backgroundSlot.sprite.name);
+        Assert.Equal("Key", IngameMenu.instance.Item_Name.text);
         Assert.Equal("A plain key.", IngameMenu.instance.Item_Description.text);
         Do("point Tile1", "press Mouse0");
         Assert.Equal("normal", first.backgroundSlot.sprite.name);
