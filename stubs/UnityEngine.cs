@@ -202,7 +202,19 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        public static T Instantiate<T>(T original) where T : Object
+        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            Instantiate(original, transform =>
+            {
+                transform.position = position;
+                transform.rotation = rotation;
+            });
+
+        /// <summary>
+        /// The copy is placed before its scripts wake, as in the engine.
+        /// </summary>
+        static T Instantiate<T>(T original, Action<Transform> place) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var copies = new Dictionary<object, object>();
@@ -221,17 +233,9 @@ namespace UnityEngine
                     }
                 }
             }
+            place?.Invoke(copy.transform);
             copy.Awaken();
             return (T)copies[original];
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original);
-            Transform transform = (copy as GameObject)?.transform ?? ((Component)(Object)copy).transform;
-            transform.position = position;
-            transform.rotation = rotation;
-            return copy;
         }
 
         /// <summary>
