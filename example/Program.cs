@@ -216,7 +216,9 @@ public static class Scene
         map.Camanchor = Make("MapCamanchor", mapObject, new Vector3(-3, 3, -3)).transform;
         map.Hint = Hidden(Make("Hint", mapObject, default, true));
         map.Stage1 = Make("Stage1", mapObject, default, true);
-        map.CurrentOptions = new List<Navigame_node> { Node("Elsewhere", map.Stage1, false), Node("Position", map.Stage1, true) };
+        Node("Elsewhere", map.Stage1, false);
+        Node("Position", map.Stage1, true);
+        map.CurrentOptions = new List<Navigame_node>();
         map.Stage2 = Make("Stage2", mapObject, default, true);
         map.rootnode = Node("Route", map.Stage2, false, true);
         GameObject west = Hidden(Node("West", map.rootnode.gameObject, false, true).gameObject);

@@ -59,6 +59,7 @@ public class InventoryTile : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
     public void Remove()
     {
         free = true;
+        Highlighted = false;
 
         backgroundSlot.gameObject.SetActive(false);
         ItemSlot.gameObject.SetActive(false);
@@ -74,7 +75,7 @@ public class InventoryTile : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
 
         // Only one tile is selected at a time, so the previous selection is cleared before this
         // tile is recorded.
-        if (InventoryLogic.instance.SelectedSlot != null)
+        if (InventoryLogic.instance.SelectedSlot != null && InventoryLogic.instance.SelectedSlot != this)
             InventoryLogic.instance.SelectedSlot.DeSelect();
 
         InventoryLogic.instance.SelectedSlot = this;

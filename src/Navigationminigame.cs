@@ -123,7 +123,9 @@ public class Navigationminigame : MonoBehaviour
 
     public void DeSelectNode()
     {
-        // Peek throws on an empty stack, so stepping back needs at least one selected node.
+        // Before stage 2 nothing is selected, so there is nothing to step back from.
+        if (RouteStack.Count == 0)
+            return;
         Debug.Log("Trying to deselect:" + RouteStack.Peek());
         // At the root there is nothing to pop. The options are reset and the root is re-selected,
         // leaving the root on the stack.

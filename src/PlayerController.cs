@@ -43,7 +43,7 @@ public class PlayerController : MonoBehaviour
 
 		if (InputManager.instance.Mode == InputMode.player)
 		{
-			rotation = Input.GetAxisRaw("Mouse X");
+			rotation += Input.GetAxisRaw("Mouse X");
 
 
 			// Pitch accumulates and is applied as an absolute angle about the camera's local x
@@ -60,6 +60,7 @@ public class PlayerController : MonoBehaviour
 			// the camera.
 			rb.MovePosition(rb.position + direction * speed * Time.fixedDeltaTime);
 			transform.Rotate(new Vector3(0, rotation * horizontalSensivity, 0));
+			rotation = 0;
 
 			cam.transform.localRotation = Quaternion.AngleAxis(camRotation * verticalSensivity, Vector3.right);
 		}

@@ -275,7 +275,7 @@ public class WorldTests : SceneTest
         item.CollectItem();
         Assert.True(second.free);
         InventoryLogic.instance.AddItem(first.myItem);
-        Do("point Tile0", "press Mouse0");
+        Do("point Tile0", "press Mouse0", "press Mouse0");
         Assert.Equal("selected_highlighted", first.backgroundSlot.sprite.name);
         Assert.Equal("Key", IngameMenu.instance.Item_Name.text);
         Assert.Equal("A plain key.", IngameMenu.instance.Item_Description.text);
