@@ -24,35 +24,34 @@ public class InteractionTree
         _UIManager.LoadNodeToUI(_nodes[0]);
         if (_nodes.Count > 1)
         {
-            InteractionTreeManager._indexNextNode = _nodes[1]._ID;
+            InteractionTreeManager._nextNodeID = _nodes[1]._ID;
         }
         else
         {
-            InteractionTreeManager._indexNextNode = -1;
+            InteractionTreeManager._nextNodeID = -1;
         }
 
         _nodes[0].Execute();
     }
 
     /// <summary>
-    /// nodeIndex is a node ID, not a list position. An ID that matches no node leaves the dialog
-    /// where it is.
+    /// An ID that matches no node leaves the dialog where it is.
     /// </summary>
-    public void ExecuteNextNode(int nodeIndex)
+    public void ExecuteNextNode(int nodeID)
     {
         for (int i = 0; i < _nodes.Count; ++i)
         {
             InteractionTreeNode nextNode = _nodes[i];
-            if (nextNode._ID == nodeIndex)
+            if (nextNode._ID == nodeID)
             {
                 if (i < _nodes.Count - 1)
                 {
                     // This is set before Execute, so a node's Execute can still overwrite it.
-                    InteractionTreeManager._indexNextNode = _nodes[i + 1]._ID;
+                    InteractionTreeManager._nextNodeID = _nodes[i + 1]._ID;
                 }
                 else
                 {
-                    InteractionTreeManager._indexNextNode = -1;
+                    InteractionTreeManager._nextNodeID = -1;
                 }
 
                 _UIManager.LoadNodeToUI(nextNode);

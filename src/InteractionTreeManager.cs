@@ -25,7 +25,7 @@ public class InteractionTreeManager : MonoBehaviour
     /// <summary>
     /// ID of the node the Next button will run. It is -1 once the current node is last in its tree.
     /// </summary>
-    public static int _indexNextNode = -1;
+    public static int _nextNodeID = -1;
 
     public static bool _DEBUG_TREE = false;
 
@@ -192,13 +192,13 @@ public class InteractionTreeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs the node whose ID is _indexNextNode. It does nothing before any tree has been launched.
+    /// Runs the node whose ID is _nextNodeID. It does nothing before any tree has been launched.
     /// </summary>
     public static void ExecuteNextNode()
     {
         if (_currentTree != null)
         {
-            _currentTree.ExecuteNextNode(_indexNextNode);
+            _currentTree.ExecuteNextNode(_nextNodeID);
         }
     }
 }

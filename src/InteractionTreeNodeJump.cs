@@ -9,6 +9,6 @@ public class InteractionTreeNodeJump : InteractionTreeNode
 
     public override void Execute()
     {
-        InteractionTreeManager._indexNextNode = _nextNodeID;
+        InteractionTreeManager._nextNodeID = _nextNodeID;
     }
 }

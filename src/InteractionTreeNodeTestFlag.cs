@@ -13,11 +13,11 @@ public class InteractionTreeNodeTestFlag : InteractionTreeNode
     {
         if (PublicEnums.GetDialogFlag(_flag))
         {
-            InteractionTreeManager._indexNextNode = _nodeIDTRUE;
+            InteractionTreeManager._nextNodeID = _nodeIDTRUE;
         }
         else
         {
-            InteractionTreeManager._indexNextNode = _nodeIDFALSE;
+            InteractionTreeManager._nextNodeID = _nodeIDFALSE;
         }
     }
 }

@@ -15,7 +15,7 @@ public class QuestionButton : MonoBehaviour
 
     void OnClick()
     {
-        InteractionTreeManager._indexNextNode = _nextNodeID;
+        InteractionTreeManager._nextNodeID = _nextNodeID;
         InteractionTreeManager.ExecuteNextNode();
     }
 }

@@ -213,7 +213,7 @@ public class DialogTests : SceneTest
         Assert.Equal("Extra", InteractionTreeManager._trees.Last()._treeName);
         InteractionTreeManager.LaunchATree("Nobody");
         Assert.Equal("Hello.", Text);
-        Assert.Equal(1, InteractionTreeManager._indexNextNode);
+        Assert.Equal(1, InteractionTreeManager._nextNodeID);
         Assert.Throws<ArgumentException>(() => PublicEnums.GetEnumFromString("Nobody"));
     }
 }
