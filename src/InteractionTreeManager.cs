@@ -40,7 +40,7 @@ public class InteractionTreeManager : MonoBehaviour
 
     public static void LoadData()
     {
-        LoadXMLFromAssest();
+        LoadXMLFromAsset();
         ReadXmlToData();
     }
 
@@ -49,7 +49,7 @@ public class InteractionTreeManager : MonoBehaviour
         return Application.dataPath + "/" + _fileName;
     }
 
-    private static void LoadXMLFromAssest()
+    private static void LoadXMLFromAsset()
     {
         _xmlDoc = new XmlDocument();
         // A null resolver stops the parser from fetching external DTDs or entities.

@@ -18,7 +18,7 @@ public class MainMenu : MonoBehaviour
     public GameObject SettingsUI;
     public GameObject CredUI;
 
-    enum StarGameStarges
+    enum StartGameStages
     {
         MMENU, SET, CRED, PLAYMODE
     }
@@ -37,7 +37,7 @@ public class MainMenu : MonoBehaviour
 
     public GameObject SGButton, ContButton;
 
-    StarGameStarges sgs;
+    StartGameStages sgs;
     public static MainMenu instance;
 
     private void LateUpdate()
@@ -92,20 +92,20 @@ public class MainMenu : MonoBehaviour
         // now on.
         Camera.main.transform.SetParent(PlayerController.thePlayer.transform);
 
-        sgs = StarGameStarges.PLAYMODE;
+        sgs = StartGameStages.PLAYMODE;
     }
     void SET_FinishLerpCam()
     {
         SettingsUI.SetActive(true);
 
-        sgs = StarGameStarges.SET;
+        sgs = StartGameStages.SET;
     }
 
     void CRED_FinishLerpCam()
     {
         CredUI.SetActive(true);
 
-        sgs = StarGameStarges.CRED;
+        sgs = StartGameStages.CRED;
     }
 
     void MM_FinishLerpCam()
@@ -114,7 +114,7 @@ public class MainMenu : MonoBehaviour
         CredUI.SetActive(false);
         MenuUI.SetActive(true);
 
-        sgs = StarGameStarges.MMENU;
+        sgs = StartGameStages.MMENU;
 
     }
 

@@ -146,14 +146,14 @@ public class Navigationminigame : MonoBehaviour
         }
 
         // Pops the last node, then re-selects its parent, which shows the parent's children again.
-        Navigame_node Odd_one = RouteStack.Pop();
+        Navigame_node lastNode = RouteStack.Pop();
 
-        Debug.Log(Odd_one.gameObject.name + "!=" + rootnode.gameObject.name + ":good");
+        Debug.Log(lastNode.gameObject.name + "!=" + rootnode.gameObject.name + ":good");
 
 
         Debug.Log("Parent Node" + RouteStack.Peek());
-        Odd_one.DeSelect();
-        Odd_one.ManualDeHighlight();
+        lastNode.DeSelect();
+        lastNode.ManualDeHighlight();
         foreach (Navigame_node option in CurrentOptions)
         {
             option.ManualDeHighlight();

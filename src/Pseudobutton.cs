@@ -13,12 +13,12 @@ public class Pseudobutton : MonoBehaviour, IPointerEnterHandler , IPointerExitHa
     public Transform my3DButton;
     public float turnspeed, translationspeed = 1;
 
-    private Image me;
+    private Image image;
 
     public float value, max,min;
     private void Start()
     {
-        me = GetComponent<Image>();
+        image = GetComponent<Image>();
     }
 
     private void Update()
